@@ -228,10 +228,18 @@ public class BottlesMenuController : MonoBehaviour
 	
     public void OnEnable()
     {
+        Facebook.LoggedIn += OnFacebookLogin;
+        Facebook.MessageSent += OnFacebookMessageSent;
+        Twitter.LoggedIn += OnTwitterLogin;
+        Twitter.MessageSent += OnTwitterMessageSent;
     }
 
     public void OnDisable()
     {
+        Facebook.LoggedIn -= OnFacebookLogin;
+        Facebook.MessageSent -= OnFacebookMessageSent;
+        Twitter.LoggedIn -= OnTwitterLogin;
+        Twitter.MessageSent -= OnTwitterMessageSent;
     }
 
     void DisplayContent(bool handleTap)
@@ -320,9 +328,11 @@ public class BottlesMenuController : MonoBehaviour
 	
 	private static void ShareOnFacebook()
     {
+        Facebook.Login();
 	}
 	private static void ShareOnTwitter()
     {
+        Twitter.Login();
 	}
 
     private static void LikeOnFacebook()
@@ -379,6 +389,7 @@ public class BottlesMenuController : MonoBehaviour
             { "name", "Gangnam Style Fly" },
             { "caption", "This game is too cool! Gangnam Style Fly.. it's a must play guys! http://link.example/game" }
         };
+        Facebook.PostFeed(feedParameters, scope);
     }
 	
 	private static void OnTwitterLogin()
@@ -395,6 +406,7 @@ public class BottlesMenuController : MonoBehaviour
 
     private static void PostMessageToTwitter()
     {
+        Twitter.ShowTweetSheet();
 	}
     
 	private static void MarkButtonAsBought(string buttonId)

@@ -16,6 +16,7 @@ public class Character : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		characterModel = transform.FindChild("ModelHolder").FindChild("dragon_characters_animation");
 	}
 	
 	// Update is called once per frame

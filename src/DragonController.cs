@@ -62,7 +62,7 @@ public class DragonController : MonoBehaviour {
 
 		for (int i = 0; i < bonesCount; i++)
 		{
-			Transform child = model.GetChild(0).GetChildCount() > 0 ? model.GetChild(0).GetChild(0) : model.GetChild(0);
+			Transform child = i == 0 ? head : bones[i - 1].Bone.GetChild(0);
 			if (child == null)
 			{
 				Debug.Break();

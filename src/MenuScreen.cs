@@ -493,7 +493,7 @@ public class MenuScreen : MonoBehaviour
     /// Ignored while a dialog is already open, so the first dialog wins and later requests are
     /// dropped.
     /// </summary>
-    public void ShowDialog(string label, string message, DialogInfo.DialogButtonsType buttonsType, DialogInfo.DialogEventHandler onYes, DialogInfo.DialogEventHandler onNo, DialogInfo.DialogEventHandler onOk)
+    public void ShowDialog(string label, string message, DialogInfo.DialogButtonsType buttonsType, DialogInfo.DialogEventHandler onYes = null, DialogInfo.DialogEventHandler onNo = null, DialogInfo.DialogEventHandler onOk = null)
     {
         if (IsDialogShown)
         {

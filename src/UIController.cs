@@ -207,11 +207,19 @@ public class UIController : MonoBehaviour {
 	// OnEnable is called when the object becomes enabled or active.
 	void OnEnable () 
 	{
+		Facebook.LoggedIn += OnFacebookLogin;
+		Facebook.MessageSent += OnFacebookMessageSent;
+		Twitter.LoggedIn += OnTwitterLogin;
+		Twitter.MessageSent += OnTwitterMessageSent;
 	}
 
 	// OnDisable is called when the behaviour becomes disabled or inactive.
 	void OnDisable () 
 	{
+		Facebook.LoggedIn -= OnFacebookLogin;
+		Facebook.MessageSent -= OnFacebookMessageSent;
+		Twitter.LoggedIn -= OnTwitterLogin;
+		Twitter.MessageSent -= OnTwitterMessageSent;
 	}
 
 	// Update is called once per frame
@@ -571,10 +579,12 @@ public class UIController : MonoBehaviour {
 
 	private void FacebookShareOnClicked()
 	{
+		Facebook.Login();
 	}
 
 	private void TwitterShareOnClicked()
 	{
+		Twitter.Login();
 	}
 
 	private static void OnFacebookLogin() 
@@ -583,6 +593,7 @@ public class UIController : MonoBehaviour {
 	}
 
 	public static void FacebookShowPostMessageDialog() {
+		Facebook.ShowPostDialog();
 	}
 
 	private void OnFacebookMessageSent(string url)
@@ -595,6 +606,7 @@ public class UIController : MonoBehaviour {
 
 	public static void TwitterComposeTweet()
 	{
+		Twitter.ShowTweetSheet();
 	}
 
 	public void OnTwitterMessageSent()

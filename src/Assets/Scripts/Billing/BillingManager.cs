@@ -25,14 +25,20 @@ namespace Assets.Scripts.Billing
         public static void BuyBottles(MonoBehaviour hosterView)
         {
             _hosterView = hosterView;
+            IOSBilling.SuccessCallback = OnPurchaseSuccessful;
+            IOSBilling.FailCallback = OnPurchaseFailed;
+            IOSBilling.Buy(MarketLot.AllLot.ProductIOSIdentifier);
         }
 
         private static void OnPurchaseSuccessful()
         {
+            IsPurchased = true;
+            StatsController.Instance.BuyBottleOnStore(UpgradeEverythingBottlesQuantity);
         }
 
         private static void OnPurchaseFailed()
         {
+            _hosterView.GetComponent<MenuScreen>().ShowDialog("Purchase failed", "The purchase failed.", MenuScreen.DialogInfo.DialogButtonsType.Ok, null, null, null);
         }
     }
 }

@@ -11,5 +11,15 @@ namespace Assets.Scripts.Billing
         /// </summary>
         public static Action SuccessCallback;
         public static Action FailCallback;
+
+        /// <summary>Asks the app store whether payments can be made and, if so, to buy the product.</summary>
+        public static void Buy(string productIdentifier)
+        {
+            _canMakePayments = AppStore.CanMakePayments;
+            if (_canMakePayments)
+                AppStore.Buy(productIdentifier, SuccessCallback, FailCallback);
+            else
+                FailCallback();
+        }
     }
 }
