@@ -7,8 +7,6 @@ using Assets.Scripts.Billing;
 /// </summary>
 public class StatsController : MonoBehaviour
 {
-	public const string LeaderboardId = "in.ellavel.gangnamrunhighscore";
-
 	static StatsController instance;
 
 	public static StatsController Instance
@@ -69,8 +67,7 @@ public class StatsController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds the ended run to the saved figures (its bananas go to the store's) and reports its
-	/// score to Game Center.
+	/// Adds the ended run to the saved figures (its bananas go to the store's).
 	/// </summary>
 	public void RecordRun()
 	{
@@ -81,7 +78,5 @@ public class StatsController : MonoBehaviour
 		TotalDistance += Distance;
 		TotalBottles += BottlesCount;
 		PlayerPrefs.Save();
-
-		Social.ReportScore(Score, LeaderboardId, success => Debug.Log("Score " + (success ? "reported" : "not reported")));
 	}
 }

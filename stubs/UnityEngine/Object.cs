@@ -69,21 +69,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		// An active object by name, or by path "Parent/Child".
-		public static GameObject Find(string name)
-		{
-			string[] path = name.Split('/');
-			foreach (GameObject go in Engine.objects)
-			{
-				if (!go.activeInHierarchy || go.name != path[path.Length - 1]) continue;
-				Transform t = go.transform;
-				int i = path.Length - 2;
-				while (i >= 0 && t.parent != null && t.parent.name == path[i]) { t = t.parent; i--; }
-				if (i < 0) return go;
-			}
-			return null;
-		}
-
 		// A MonoBehaviour gets Awake (and OnEnable) right away when the object is active.
 		public T AddComponent<T>() where T : Component
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Social (Game Center): a local player signs in; scores and progress are kept in memory.
+// Stand-in for the Unity engine: Social (Game Center): a local player signs in; progress is kept in memory.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -14,11 +14,8 @@ namespace UnityEngine.SocialPlatforms
 		bool underage { get; }
 	}
 
-	public interface IScore
-	{
-		string leaderboardID { get; }
-		long value { get; }
-	}
+	// A leaderboard's score; the game reports none, so a board loads empty.
+	public interface IScore { }
 }
 
 namespace UnityEngine
@@ -34,31 +31,18 @@ namespace UnityEngine
 			public void Authenticate(Action<bool> callback) { authenticated = true; if (callback != null) callback(true); }
 		}
 
-		class Score : IScore
-		{
-			public string leaderboardID { get; set; }
-			public long value { get; set; }
-		}
-
 		static LocalUser user = new LocalUser();
-		static readonly List<Score> scores = new List<Score>();
 
 		// Progress reported per achievement id.
 		public static readonly Dictionary<string, double> ReportedProgress = new Dictionary<string, double>();
 
-		internal static void Reset() { user = new LocalUser(); scores.Clear(); ReportedProgress.Clear(); }
+		internal static void Reset() { user = new LocalUser(); ReportedProgress.Clear(); }
 
 		public static ILocalUser localUser { get { return user; } }
 
-		public static void ReportScore(long score, string board, Action<bool> callback)
-		{
-			scores.Add(new Score { leaderboardID = board, value = score });
-			if (callback != null) callback(true);
-		}
-
 		public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
 		{
-			if (callback != null) callback(scores.FindAll(s => s.leaderboardID == leaderboardID).ToArray());
+			if (callback != null) callback(new IScore[0]);
 		}
 
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)

@@ -68,9 +68,6 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
 		}
 
-		// Turns by those degrees about the local axes.
-		public void Rotate(float xAngle, float yAngle, float zAngle) { localRot = localRot * Quaternion.Euler(xAngle, yAngle, zAngle); }
-
 		// Turns the forward axis to the target, the up axis leaning to world up.
 		public void LookAt(Transform target)
 		{
