@@ -243,6 +243,12 @@ public class Level1Tests
 		Assert.True(dragon.position.z < 99f);
 		Host.Wait(2);
 		Assert.Equal("Road1", dragon.parent.name);
+
+		// An across dragon keeps its x.
+		dragon.GetComponent<Obstacle>().Type = Obstacle.ObstacleType.DragonRight;
+		dragon.localPosition = new Vector3(2.5f, dragon.localPosition.y, dragon.localPosition.z);
+		Host.Wait(0.1f);
+		Assert.Equal(2.5f, dragon.localPosition.x, 3);
 	}
 
 	[Fact]
