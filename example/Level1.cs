@@ -36,15 +36,15 @@ public static class Level1
 		UIController uiController = ui.AddComponent<UIController>();
 		uiController.inGameSkin = inGameSkin;
 		uiController.menuSkin = menuSkin;
-		uiController.cameraButton = Blank("CameraButton");
+		uiController.cameraButton = Level0.Blank("CameraButton");
 		uiController.cameraButtonRect = new Rect(-130, 10, 40, 40);
-		uiController.pauseButton = Blank("PauseButton");
+		uiController.pauseButton = Level0.Blank("PauseButton");
 		uiController.pauseButtonRect = new Rect(270, -220, 40, 40);
 		uiController.goldenStaffIcon = Resources.Load("UpgradeIcons/ApeDash/icon_magnet") as Texture2D;
 		uiController.wormholeIcon = Resources.Load("UpgradeIcons/ApeDash/icon_sprint") as Texture2D;
 		uiController.wineBoosterIcon = Resources.Load("UpgradeIcons/ApeDash/icon_multiplier") as Texture2D;
 		uiController.tigerClawIcon = Resources.Load("UpgradeIcons/ApeDash/icon_shield") as Texture2D;
-		uiController.bottleIcon = Blank("BananaIcon");
+		uiController.bottleIcon = Level0.Blank("BananaIcon");
 		uiController.powerUpIconRect = new Rect(-130, 60, 30, 30);
 		uiController.alcoholBar = alcoholBar;
 		uiController.inGameMenu = inGame;
@@ -171,11 +171,6 @@ public static class Level1
 		return go;
 	}
 
-	static Texture2D Blank(string name)
-	{
-		return new Texture2D(64, 64) { name = name };
-	}
-
 	static GUIText Text(string name, Transform parent, Vector3 position, string text)
 	{
 		GUIText guiText = Make(name, parent, position).AddComponent<GUIText>();
@@ -187,7 +182,7 @@ public static class Level1
 	static GUITexture Bar(string name, Transform parent, Vector3 position)
 	{
 		GUITexture bar = Make(name, parent, position).AddComponent<GUITexture>();
-		bar.texture = Blank(name);
+		bar.texture = Level0.Blank(name);
 		bar.transform.localScale = new Vector3(0.5f, 0.02f, 1f);
 		return bar;
 	}
@@ -196,7 +191,7 @@ public static class Level1
 	{
 		MenuScreen menu = Make(name, parent, Vector3.zero).AddComponent<MenuScreen>();
 		menu.menuSkin = skin;
-		menu.background = Blank(name + "Background");
+		menu.background = Level0.Blank(name + "Background");
 		menu.clouds = new List<MenuScreen.MenuCloud>();
 		menu.header = new MenuScreen.MenuText();
 		menu.scrollSmoothness = 5;
