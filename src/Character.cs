@@ -35,8 +35,8 @@ public class Character : MonoBehaviour {
 			CharacterRenderer.enabled = !CharacterRenderer.enabled;
 			// Object22 is toggled with the main renderer so both blink together. Each level is
 			// null-checked because the hierarchy may lack it.
-			if (this.transform.FindChild("InnerHolder") != null && this.transform.FindChild("InnerHolder").FindChild("dragon_characters_animation") != null && this.transform.FindChild("InnerHolder").FindChild("dragon_characters_animation").FindChild("Object22") != null)
-				this.transform.FindChild("InnerHolder").FindChild("dragon_characters_animation").FindChild("Object22").renderer.enabled = !this.transform.FindChild("InnerHolder").FindChild("dragon_characters_animation").FindChild("Object22").renderer.enabled;
+			if (this.transform.FindChild("ModelHolder") != null && this.transform.FindChild("ModelHolder").FindChild("dragon_characters_animation") != null && this.transform.FindChild("ModelHolder").FindChild("dragon_characters_animation").FindChild("Object22") != null)
+				this.transform.FindChild("ModelHolder").FindChild("dragon_characters_animation").FindChild("Object22").renderer.enabled = !this.transform.FindChild("ModelHolder").FindChild("dragon_characters_animation").FindChild("Object22").renderer.enabled;
 		}
 	}
 

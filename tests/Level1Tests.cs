@@ -274,11 +274,11 @@ public class Level1Tests
 		Character character = PersonController.Instance.GetComponent<Character>();
 		character.SetBlinking(Color.yellow, Color.white, 0.5f);
 		Host.Wait(0.1f);
-		Assert.False(body.enabled);
+		Assert.False(body.enabled || object22.enabled);
 		Host.Wait(0.5f);
-		Assert.True(body.enabled);
-		object22.enabled = false;
+		Assert.True(body.enabled && object22.enabled);
 		Host.Wait(0.5f);
+		Assert.False(body.enabled || object22.enabled);
 		character.SetColor(Color.white);
 		Host.Wait(0.5f);
 		Assert.True(body.enabled && object22.enabled);
