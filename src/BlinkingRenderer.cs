@@ -30,7 +30,6 @@ public class BlinkingRenderer : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		blinking = false;		
 	}
 	
 	void Update(){

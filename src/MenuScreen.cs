@@ -256,7 +256,7 @@ public class MenuScreen : MonoBehaviour
 
         GUIStyle styleRight = new GUIStyle()
         {
-            font = fontLeft,
+            font = fontRight,
             fontSize = (int)Tools.ScaleScalar(34),
             alignment = TextAnchor.MiddleLeft,
             normal = { textColor = Color.white }
@@ -287,7 +287,7 @@ public class MenuScreen : MonoBehaviour
 
         GUIStyle styleRight = new GUIStyle()
         {
-            font = fontLeft,
+            font = fontRight,
             fontSize = (int)Tools.ScaleScalar(36),
             alignment = TextAnchor.MiddleCenter,
             normal = { textColor = Color.white }
@@ -556,6 +556,7 @@ public class MenuScreen : MonoBehaviour
             wordWrap = true
         };
         
+        GUI.Label(Tools.ScaleRect(dialogInfo.Params.LabelRect), dialogInfo.Label, styleMessage);
         GUI.Label(Tools.ScaleRect(dialogInfo.Params.MessageRect), dialogInfo.Message, styleMessage);
 
         switch (dialogInfo.ButtonsType)

@@ -89,7 +89,7 @@ public class StatsMenuController : MonoBehaviour
 			{"Max Bananas:", string.Format("{0}", StatsController.Instance.MaxBottles)}
 		};
 
-		// Labels use the in-game font and values the menu font; the single-run block is laid out
+		// Labels use the menu font and values the in-game font; the single-run block is laid out
 		// top/bottom while the lifetime block below uses DisplayListPair.
 		MenuScreen.DisplayListPairTopBottom(singleScores, menuSkin, inGameSkin.font, menuSkin.font, singleTextRect, singleTextPadding);
 
