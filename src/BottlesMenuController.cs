@@ -25,7 +25,7 @@ public class BottlesMenuController : MonoBehaviour
 	/// PlayerPrefs keys are the button id followed by this suffix, e.g. "LikeOnFacebook" becomes
 	/// "LikeOnFacebookIsBought"; changing it makes every stored reward look unclaimed again.
 	/// </summary>
-	private const string IsBoughtPlayerPrefsPrefix = "IsBought";
+	private const string IsBoughtPlayerPrefsPostfix = "IsBought";
 	public GUISkin menuSkin;
 	public GUISkin optionsSkin;
 	public GUISkin inGameSkin;
@@ -65,15 +65,15 @@ public class BottlesMenuController : MonoBehaviour
                 {
                     new BottlesButton { Id = UpgradeEverythingButtonId, Name = "Upgrade All".ToUpper(), BottlesCount = 300000, IsBought = false, Price = 0.99f, Icon = null, 
                         ButtonType = BottlesButtonType.InAppPurchase, Description ="Buy and get" },
-					new BottlesButton { Id = ShareOnFacebookButtonId, Name = "FB Share".ToUpper(), BottlesCount = ShareOnFacebookBottlesQuantity, IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(ShareOnFacebookButtonId + IsBoughtPlayerPrefsPrefix)), 
+					new BottlesButton { Id = ShareOnFacebookButtonId, Name = "FB Share".ToUpper(), BottlesCount = ShareOnFacebookBottlesQuantity, IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(ShareOnFacebookButtonId + IsBoughtPlayerPrefsPostfix)), 
                         Icon = Resources.Load("UpgradeIcons/ApeDash/btn_fb") as Texture2D, ButtonType = BottlesButtonType.SocialPromotion, Description = "Share this to get " }, 
-		            new BottlesButton { Id = ShareOnTwitterButtonId, Name = "Tweet".ToUpper(), BottlesCount = ShareOnTwitterBottlesQuantity, IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(ShareOnTwitterButtonId + IsBoughtPlayerPrefsPrefix)), 
+		            new BottlesButton { Id = ShareOnTwitterButtonId, Name = "Tweet".ToUpper(), BottlesCount = ShareOnTwitterBottlesQuantity, IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(ShareOnTwitterButtonId + IsBoughtPlayerPrefsPostfix)), 
                         Icon = Resources.Load("UpgradeIcons/ApeDash/btn_twitter") as Texture2D, ButtonType = BottlesButtonType.SocialPromotion, Description = "Tweet this to get " },
-                    new BottlesButton { Id = LikeOnFacebookButtonId, Name = "Like".ToUpper(), IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(LikeOnFacebookButtonId + IsBoughtPlayerPrefsPrefix)), BottlesCount = LikeOnFacebookBottlesQuantity,
+                    new BottlesButton { Id = LikeOnFacebookButtonId, Name = "Like".ToUpper(), IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(LikeOnFacebookButtonId + IsBoughtPlayerPrefsPostfix)), BottlesCount = LikeOnFacebookBottlesQuantity,
                         Icon = Resources.Load("UpgradeIcons/ApeDash/icon_likeFB") as Texture2D, ButtonType = BottlesButtonType.SocialPromotion, Description = "Like us to get " }, 
-		            new BottlesButton { Id = FollowOnTwitterButtonId, Name = "Follow".ToUpper(), IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(FollowOnTwitterButtonId + IsBoughtPlayerPrefsPrefix)), BottlesCount = FollowOnTwitterBottlesQuantity, 
+		            new BottlesButton { Id = FollowOnTwitterButtonId, Name = "Follow".ToUpper(), IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(FollowOnTwitterButtonId + IsBoughtPlayerPrefsPostfix)), BottlesCount = FollowOnTwitterBottlesQuantity, 
                         Icon = Resources.Load("UpgradeIcons/ApeDash/btn_twitter") as Texture2D, ButtonType = BottlesButtonType.SocialPromotion, Description = "Follow us to get " },
-                     new BottlesButton { Id = SubscribeOnYoutubeButtonId, Name = "Subscribe".ToUpper(), IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(SubscribeOnYoutubeButtonId + IsBoughtPlayerPrefsPrefix)), BottlesCount = SubscribeOnYoutubeBottlesQuantity, 
+                     new BottlesButton { Id = SubscribeOnYoutubeButtonId, Name = "Subscribe".ToUpper(), IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(SubscribeOnYoutubeButtonId + IsBoughtPlayerPrefsPostfix)), BottlesCount = SubscribeOnYoutubeBottlesQuantity, 
                         Icon = Resources.Load("UpgradeIcons/ApeDash/icon_youtube_ape") as Texture2D, ButtonType = BottlesButtonType.SocialPromotion, Description = "Subscribe to our channel to get " },
 
                 }	  
@@ -419,7 +419,7 @@ public class BottlesMenuController : MonoBehaviour
             {
                 Debug.Log(button.Id);
                 button.IsBought = true;
-                PlayerPrefs.SetInt(button.Id + IsBoughtPlayerPrefsPrefix, 1);
+                PlayerPrefs.SetInt(button.Id + IsBoughtPlayerPrefsPostfix, 1);
             }
         }
     }

@@ -55,12 +55,12 @@ public class StoreMenuController : MonoBehaviour
 	/// <summary>
 	/// Level key in PlayerPrefs.
 	/// </summary>
-	public const string LevelPlayerPrefsPrefix = "Level";
+	public const string LevelPlayerPrefsPostfix = "Level";
 
 	/// <summary>
 	/// Bottles count key in PlayerPrefs.
 	/// </summary>
-	public const string BottlesCountPlayerPrefsPrefix = "BottlesCount";
+	public const string BottlesCountPlayerPrefsPostfix = "BottlesCount";
 
 	/// <summary>
 	/// If the item is bought or not
@@ -323,11 +323,11 @@ public class StoreMenuController : MonoBehaviour
 						ButtonType = StoreMenuButtonType.PowerUp,
 						PowerUpType = PowerUp.PowerUpType.GoldenStaff,
 						PlayerVehicle = PersonController.PlayerVehicle.None,
-						BottlesCount = PlayerPrefs.GetInt(GoldenStaffButtonId + BottlesCountPlayerPrefsPrefix, PowerUpUpgradePrices [0]),
+						BottlesCount = PlayerPrefs.GetInt(GoldenStaffButtonId + BottlesCountPlayerPrefsPostfix, PowerUpUpgradePrices [0]),
 						IsBought = System.Convert.ToBoolean(PlayerPrefs.GetInt(GoldenStaffButtonId + IsBoughtPlayerPrefsPostfix)),
 						IsSelected = false,
 						Description = "Increase the duration of the Magnet",
-						Level = PlayerPrefs.GetInt(GoldenStaffButtonId + LevelPlayerPrefsPrefix, 0),
+						Level = PlayerPrefs.GetInt(GoldenStaffButtonId + LevelPlayerPrefsPostfix, 0),
 						AchievementId = "in.ellavel.gangnamrun.fullyupgrademagnet",
 						Icon = Resources.Load("UpgradeIcons/ApeDash/icon_magnet") as Texture2D
 					},
@@ -338,11 +338,11 @@ public class StoreMenuController : MonoBehaviour
 						ButtonType = StoreMenuButtonType.PowerUp,
 						PowerUpType = PowerUp.PowerUpType.WormHole,
 						PlayerVehicle = PersonController.PlayerVehicle.None,
-						BottlesCount = PlayerPrefs.GetInt(WormHoleButtonId + BottlesCountPlayerPrefsPrefix, PowerUpUpgradePrices [0]),
+						BottlesCount = PlayerPrefs.GetInt(WormHoleButtonId + BottlesCountPlayerPrefsPostfix, PowerUpUpgradePrices [0]),
 						IsBought = System.Convert.ToBoolean(PlayerPrefs.GetInt(WormHoleButtonId + IsBoughtPlayerPrefsPostfix)),
 						IsSelected = false,
 						Description = "Increase the duration of the Sprint",
-						Level = PlayerPrefs.GetInt(WormHoleButtonId + LevelPlayerPrefsPrefix, 0),
+						Level = PlayerPrefs.GetInt(WormHoleButtonId + LevelPlayerPrefsPostfix, 0),
 						AchievementId = "in.ellavel.gangnamrun.fullyupgradedoodledoo",
 						Icon = Resources.Load("UpgradeIcons/ApeDash/icon_sprint") as Texture2D
 					},
@@ -353,11 +353,11 @@ public class StoreMenuController : MonoBehaviour
 						ButtonType = StoreMenuButtonType.PowerUp,
 						PowerUpType = PowerUp.PowerUpType.WineBooster,
 						PlayerVehicle = PersonController.PlayerVehicle.None,
-						BottlesCount = PlayerPrefs.GetInt(WineBoosterButtonId + BottlesCountPlayerPrefsPrefix, PowerUpUpgradePrices [0]),
+						BottlesCount = PlayerPrefs.GetInt(WineBoosterButtonId + BottlesCountPlayerPrefsPostfix, PowerUpUpgradePrices [0]),
 						IsBought = System.Convert.ToBoolean(PlayerPrefs.GetInt(WineBoosterButtonId + IsBoughtPlayerPrefsPostfix)),
 						IsSelected = false,
 						Description = "Increase the duration of the Big Bite",
-						Level = PlayerPrefs.GetInt(WineBoosterButtonId + LevelPlayerPrefsPrefix, 0),
+						Level = PlayerPrefs.GetInt(WineBoosterButtonId + LevelPlayerPrefsPostfix, 0),
 						AchievementId = "in.ellavel.gangnamrun.fullyupgrade2xbigbite",
 						Icon = Resources.Load("UpgradeIcons/ApeDash/icon_multiplier") as Texture2D
 					},
@@ -368,11 +368,11 @@ public class StoreMenuController : MonoBehaviour
 						ButtonType = StoreMenuButtonType.PowerUp,
 						PowerUpType = PowerUp.PowerUpType.TigerClaw,
 						PlayerVehicle = PersonController.PlayerVehicle.None,
-						BottlesCount = PlayerPrefs.GetInt(TigerClawButtonId + BottlesCountPlayerPrefsPrefix, PowerUpUpgradePrices [0]),
+						BottlesCount = PlayerPrefs.GetInt(TigerClawButtonId + BottlesCountPlayerPrefsPostfix, PowerUpUpgradePrices [0]),
 						IsBought = System.Convert.ToBoolean(PlayerPrefs.GetInt(TigerClawButtonId + IsBoughtPlayerPrefsPostfix)),
 						IsSelected = false,
 						Description = "Increase the duration of the Shield",
-						Level = PlayerPrefs.GetInt(TigerClawButtonId + LevelPlayerPrefsPrefix, 0),
+						Level = PlayerPrefs.GetInt(TigerClawButtonId + LevelPlayerPrefsPostfix, 0),
 						AchievementId = "in.ellavel.gangnamrun.fullyupgradeshield",
 						Icon = Resources.Load("UpgradeIcons/ApeDash/icon_shield") as Texture2D
 					},
@@ -834,7 +834,7 @@ public class StoreMenuController : MonoBehaviour
 			var lrPowerUpD = new Dictionary<string, string>
 			{
 				{"Power up", button.Name},
-				{LevelPlayerPrefsPrefix, button.Level.ToString()}
+				{LevelPlayerPrefsPostfix, button.Level.ToString()}
 			};
 			
 			break;
@@ -880,7 +880,7 @@ public class StoreMenuController : MonoBehaviour
 			button.Level++;
 			
 			// Save the power up level
-			PlayerPrefs.SetInt(button.Id + LevelPlayerPrefsPrefix, button.Level);
+			PlayerPrefs.SetInt(button.Id + LevelPlayerPrefsPostfix, button.Level);
 			
 			// Save power up duration
 			PowerUp.SetPowerUpDurationTimeForPowerUpType(button.PowerUpType, button.Level);
@@ -898,7 +898,7 @@ public class StoreMenuController : MonoBehaviour
 			{
 				// Price of the next step: after reaching Level 2 the stored price becomes 8000.
 				button.BottlesCount = PowerUpUpgradePrices[button.Level];	
-				PlayerPrefs.SetInt(button.Id + BottlesCountPlayerPrefsPrefix, button.BottlesCount);
+				PlayerPrefs.SetInt(button.Id + BottlesCountPlayerPrefsPostfix, button.BottlesCount);
 			}
 		}
 		else
