@@ -60,11 +60,11 @@ public class MainMenuController : MonoBehaviour
 				
 			}
 			
-			float tempX = 0;
+			float offsetX = 0;
 			
 			// Options and Restore form a horizontal row at buttonsPosHorizontal, square at half
 			// the base button width and spaced by buttonsPaddingX.
-			if (new Rect(buttonsPosHorizontal.x + tempX, buttonsPosHorizontal.y, Mathf.RoundToInt(buttonsSize.x * 0.5f), Mathf.RoundToInt(buttonsSize.x * 0.5f)).ScaledRect(true).ButtonSound("Options", GUI.skin.customStyles[3]))
+			if (new Rect(buttonsPosHorizontal.x + offsetX, buttonsPosHorizontal.y, Mathf.RoundToInt(buttonsSize.x * 0.5f), Mathf.RoundToInt(buttonsSize.x * 0.5f)).ScaledRect(true).ButtonSound("Options", GUI.skin.customStyles[3]))
 			{
 
 					SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.OptionsMenu);
@@ -82,9 +82,9 @@ public class MainMenuController : MonoBehaviour
 									  
 				}
 			
-			tempX += buttonsPaddingX;
+			offsetX += buttonsPaddingX;
 			
-			if (GUI.Button(new Rect(buttonsPosHorizontal.x + tempX, buttonsPosHorizontal.y, Mathf.RoundToInt(buttonsSize.x * 0.5f), Mathf.RoundToInt(buttonsSize.x * 0.5f)).ScaledRect(true), "Restore", GUI.skin.customStyles[6]))
+			if (GUI.Button(new Rect(buttonsPosHorizontal.x + offsetX, buttonsPosHorizontal.y, Mathf.RoundToInt(buttonsSize.x * 0.5f), Mathf.RoundToInt(buttonsSize.x * 0.5f)).ScaledRect(true), "Restore", GUI.skin.customStyles[6]))
 			{
 			}
 		}

@@ -474,7 +474,7 @@ public class UIController : MonoBehaviour {
 			normal 			= { textColor = Color.yellow }
 		};
 
-		GUIStyle pausedMenutTitleRightStyle = new GUIStyle
+		GUIStyle pausedMenuTitleRightStyle = new GUIStyle
 		{
 			font 			= Resources.Load("Mido-score") as Font,
 			alignment 		= TextAnchor.MiddleLeft,
@@ -482,7 +482,7 @@ public class UIController : MonoBehaviour {
 		};
 
 		pausedMenuTitleLeftStyle.fontSize 	= (int)Tools.ScaleScalar(22);
-		pausedMenutTitleRightStyle.fontSize = (int)Tools.ScaleScalar(36);
+		pausedMenuTitleRightStyle.fontSize = (int)Tools.ScaleScalar(36);
 
 		//Score
 		buttonOffsetX = 0;
@@ -492,7 +492,7 @@ public class UIController : MonoBehaviour {
 		
 		GUI.Label( Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + buttonOffsetX, 
 		                            pauseMenuRightTextRect.width, pauseMenuRightTextRect.height,true, false), 
-		          string.Format("{0:N0}", StatsController.Instance.Score), pausedMenutTitleRightStyle);
+		          string.Format("{0:N0}", StatsController.Instance.Score), pausedMenuTitleRightStyle);
 
 		//Distance
 		buttonOffsetX += pauseMenuTextPadding;
@@ -502,7 +502,7 @@ public class UIController : MonoBehaviour {
 		
 		GUI.Label( Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + buttonOffsetX, 
 		                            pauseMenuRightTextRect.width, pauseMenuRightTextRect.height,true, false), 
-		          string.Format("{0} m", StatsController.Instance.Distance), pausedMenutTitleRightStyle);
+		          string.Format("{0} m", StatsController.Instance.Distance), pausedMenuTitleRightStyle);
 
 		//Bananas
 		buttonOffsetX += pauseMenuTextPadding;
@@ -512,7 +512,7 @@ public class UIController : MonoBehaviour {
 		
 		GUI.Label( Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + buttonOffsetX, 
 		                            pauseMenuRightTextRect.width, pauseMenuRightTextRect.height,true, false), 
-		          string.Format("{0}", StatsController.Instance.BottlesCount), pausedMenutTitleRightStyle);
+		          string.Format("{0}", StatsController.Instance.BottlesCount), pausedMenuTitleRightStyle);
 
 		//Multiplier
 		buttonOffsetX += pauseMenuTextPadding;
@@ -522,7 +522,7 @@ public class UIController : MonoBehaviour {
 		
 		GUI.Label( Tools.ScaledRect(pauseMenuRightTextRect.x, pauseMenuRightTextRect.y + buttonOffsetX, 
 		                            pauseMenuRightTextRect.width, pauseMenuRightTextRect.height,true, false), 
-		          string.Format("{0}x", StatsController.Instance.Multiplier), pausedMenutTitleRightStyle);
+		          string.Format("{0}x", StatsController.Instance.Multiplier), pausedMenuTitleRightStyle);
 	}
 
 	private void DrawInGameMenu()
