@@ -63,7 +63,7 @@ public class BottlesMenuController : MonoBehaviour
 			{
 				Buttons = new List<MenuListButton>
                 {
-                    new BottlesButton { Id = UpgradeEverythingButtonId, Name = "Upgrade All".ToUpper(), BottlesCount = 300000, IsBought = false, Price = 0.99f, Icon = null, 
+                    new BottlesButton { Id = UpgradeEverythingButtonId, Name = "Upgrade All".ToUpper(), BottlesCount = BillingManager.UpgradeEverythingBottlesQuantity, IsBought = false, Price = 0.99f, Icon = null, 
                         ButtonType = BottlesButtonType.InAppPurchase, Description ="Buy and get" },
 					new BottlesButton { Id = ShareOnFacebookButtonId, Name = "FB Share".ToUpper(), BottlesCount = ShareOnFacebookBottlesQuantity, IsBought = Convert.ToBoolean(PlayerPrefs.GetInt(ShareOnFacebookButtonId + IsBoughtPlayerPrefsPostfix)), 
                         Icon = Resources.Load("UpgradeIcons/ApeDash/btn_fb") as Texture2D, ButtonType = BottlesButtonType.SocialPromotion, Description = "Share this to get " }, 

@@ -200,7 +200,7 @@ public class MenuScreen : MonoBehaviour
             cloud.guiTexture = CreateGuiTexture("Cloud", transform, Vector3.zero, cloud.image);
 			// Height is divided by the screen aspect (height/width) so clouds keep their shape on
 			// non-square screens; e.g. 960x640 divides height by 1.5.
-			cloud.guiTexture.transform.localScale = new Vector3(cloud.image.width * cloudsSize, cloud.image.height * cloudsSize / ((float) Screen.height / (float) Screen.width), 1f);
+			cloud.guiTexture.transform.localScale = new Vector3(cloud.image.width * cloudsSize, cloud.image.height * cloudsSize / ((float) Screen.height / Screen.width), 1f);
         }
 
         ResetCloudsDeltaTime();   
@@ -329,7 +329,7 @@ public class MenuScreen : MonoBehaviour
     {
         get
         {
-            return deltas.Aggregate(Vector2.zero, (current, delta) => current + delta) / (float) deltas.Count;
+            return deltas.Aggregate(Vector2.zero, (current, delta) => current + delta) / deltas.Count;
         }
     }
 

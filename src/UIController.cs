@@ -239,7 +239,7 @@ public class UIController : MonoBehaviour {
 			if( powerUpComponent != null )
 			{
 				alcoholBar.Show();
-				alcoholBar.Progress = 1f - (float) powerUpComponent.Progress;
+				alcoholBar.Progress = 1f - powerUpComponent.Progress;
 			}
 			else
 			{
@@ -251,7 +251,7 @@ public class UIController : MonoBehaviour {
 			// In survival mode, Alcohol is read on a 0–100 scale, so 45 gives 0.45 and values over
 			// 100 overfill the bar. This branch never calls Show or Hide, so the bar keeps its
 			// current visibility.
-			alcoholBar.Progress = ((float)PersonController.Instance.Alcohol) / 100f;
+			alcoholBar.Progress = PersonController.Instance.Alcohol / PersonController.MaxAlcohol;
 		}
 	}
 
