@@ -220,10 +220,6 @@ public class BottlesMenuController : MonoBehaviour
             // every Start, repeated Starts do not stack handlers.
             button.BottlesButtonClicked += OnBottlesButtonClicked;
         }
-        
-        string facebookAppId = "YOUR_FACEBOOK_APP_ID";
-        string twitterConsumerKey = "YOUR_TWITTER_CONSUMER_KEY";
-        string amazonAppId = "YOUR_AMAZON_APP_ID";
     }
 	
     public void OnEnable()

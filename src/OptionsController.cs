@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -63,13 +62,6 @@ public class OptionsController : MonoBehaviour
             
             AudioController.SaveVolumes();
 			SelectModeSceneController.Instance.SetUiType(SelectModeSceneController.UIType.MainMenu);
-
-            // The event dictionary is filled but not passed anywhere in this method.
-            Dictionary<string, string> optionsEvent = new Dictionary<string, string>();
-            optionsEvent.Add("Tutorial", tutorial ? "On" : "Off");
-            optionsEvent.Add("Camera", firstPersonCamera ? "1stPerson" : "3rdPerson");
-            optionsEvent.Add("SoundVolume", audioVolume.ToString());
-            optionsEvent.Add("MusicVolume", musicVolume.ToString());
         }
 
         DisplayContent();

@@ -824,37 +824,16 @@ public class StoreMenuController : MonoBehaviour
 	/// <param name="button">Button.</param>
 	private void OnBuyButtonClicked(StoreButton button)
 	{
-		// Each handler runs before its dictionary is built, so a power-up's Level there is already
-		// the post-purchase level.
 		switch (button.ButtonType)
 		{
 		case StoreMenuButtonType.PowerUp:
 			this.OnUpgradePowerUpButtonClicked(button);
-			
-			var lrPowerUpD = new Dictionary<string, string>
-			{
-				{"Power up", button.Name},
-				{LevelPlayerPrefsPostfix, button.Level.ToString()}
-			};
-			
 			break;
 		case StoreMenuButtonType.Vehicle:
 			this.OnBuyVehicleButtonClicked(button);
-			
-			var lrVehicleD = new Dictionary<string, string>
-			{
-				{"Vehicle", button.Name}
-			};
-			
 			break;
 		case StoreMenuButtonType.Location:
 			this.OnBuyLocationButtonClicked(button);
-			
-			var lrLocationD = new Dictionary<string, string>
-			{
-				{"Location", button.Name}
-			};
-			
 			break;
 		}
 	}
